@@ -48,11 +48,6 @@ public class AdManager : MonoBehaviour
     private void Awake()
     {
         DontDestroyOnLoad(this.gameObject);
-    }
-
-    // Start is called before the first frame update
-    void Start()
-    {
         specialAds = new List<string>(new string[] {
             "104",
             "105",
@@ -60,7 +55,11 @@ public class AdManager : MonoBehaviour
             "113",
             "132",
         });
+    }
 
+    // Start is called before the first frame update
+    void Start()
+    {
         bannerStartT = Time.time;
         fiftyStartT = Time.time;
         Debug.Log("Banner开始计时:" + Time.time);

@@ -46,8 +46,7 @@ public class LocalizationManager : MonoBehaviour
             }
             else
             {
-                // The reported line number starts at 0.
-                Debug.LogError(string.Format("请检查 Localization_cn.txt 中的第{0}行文本", i));
+                Debug.LogError(string.Format("请检查 Localization_cn.txt 中的第{0}行文本", i + 1));
                 continue;
             }
 
@@ -63,7 +62,7 @@ public class LocalizationManager : MonoBehaviour
             }
             else
             {
-                Debug.LogError(string.Format("请检查 LocalizationTag_cn.txt 中的第{0}行文本", i));
+                Debug.LogError(string.Format("请检查 LocalizationTag_cn.txt 中的第{0}行文本", i + 1));
                 continue;
             }
 

@@ -56,8 +56,7 @@ public class UnityConnectSDK : MonoBehaviour
     // Start is called before the first frame update
     IEnumerator Start()
     {
-        // Yielding a float only waits one frame, not 0.2 seconds.
-        yield return 0.2f;//如果初始化有问题延迟一下
+        yield return new WaitForSeconds(0.2f);//如果初始化有问题延迟一下
 
         // Enables AdManager only after the SDK reports init success, so the ad timers start
         // counting from there.
@@ -88,7 +87,7 @@ public class UnityConnectSDK : MonoBehaviour
     public static void U3dCallSDK(string funcName, params object[] obj)
     {
         // Blocks the special ad IDs until the first ad delay has passed; specialAds is filled in
-        // AdManager.Start, so it must run before this.
+        // AdManager.Awake, which runs even while AdManager is disabled.
         if (AdManager.firstAd == 1 && AdManager.specialAds.Contains(funcName))
         {
             return;
