@@ -72,5 +72,6 @@ public class About : MonoBehaviour
             default:
                 break;
         }
+        w.Dispose();
     }
 }

@@ -500,6 +500,11 @@ namespace UnityEngine
         {
             get { return download.Result; }
         }
+
+        public void Dispose()
+        {
+            download.Dispose();
+        }
     }
 
     /// <summary>Calls the static methods of the C# class whose full name is the Java class name; a missing class or

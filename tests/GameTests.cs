@@ -225,4 +225,12 @@ public class GameTests : SceneTest
             .Single(m => m.GetCustomAttribute<ContextMenuAttribute>() != null).Invoke(ui, null);
         Assert.Equal(new Vector2(9, 9), rect.anchoredPosition);
     }
+
+    [Fact]
+    public void TestScriptReadsThroughWwwWithoutThrowing()
+    {
+        Add<TestScript>("Test");
+        Engine.Run(0.1f);
+        Assert.DoesNotContain("Error:", Log);
+    }
 }
