@@ -45,15 +45,15 @@ public class About : MonoBehaviour
         // No separator is added here, so the path is expected to end with "/", e.g. ".../raw/" +
         // "cchl" gives ".../raw/cchl".
         string type = path + companyName;
-        StartCoroutine(GetPhotos(type, "yhxy"));
-        StartCoroutine(GetPhotos(type, "yszc"));
+        StartCoroutine(GetText(type, "yhxy"));
+        StartCoroutine(GetText(type, "yszc"));
     }
 
     /// <summary>
     /// Fetches "&lt;path&gt;/&lt;fileName&gt;.txt" and shows its text in the label chosen by
     /// fileName; other names are downloaded and then dropped.
     /// </summary>
-    public IEnumerator GetPhotos(string path,string fileName)
+    public IEnumerator GetText(string path,string fileName)
     {
         string info = path + "/"+ fileName + ".txt";
         Debug.Log("info==" + info);
