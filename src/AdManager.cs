@@ -24,8 +24,8 @@ public class AdManager : MonoBehaviour
     /// 插屏广告的间隔
     /// </summary>
 
-    float fiftyInterval = 50;
-    float fiftyStartT;
+    float insertInterval = 50;
+    float insertStartT;
 
     /// <summary>
     /// 第一次广告展示的间隔
@@ -61,7 +61,7 @@ public class AdManager : MonoBehaviour
     void Start()
     {
         bannerStartT = Time.time;
-        fiftyStartT = Time.time;
+        insertStartT = Time.time;
         Debug.Log("Banner开始计时:" + Time.time);
         // Read here, so a value saved as 0 by an earlier launch replaces the static default of 1.
         firstAd = PlayerPrefs.GetInt("firstAd", 1);
@@ -94,7 +94,7 @@ public class AdManager : MonoBehaviour
 
         // Both timers start together, so on a first run both fire on the same 120-second frame;
         // the first one clears firstAd.
-        if ((Time.time - fiftyStartT) > (firstAd == 1 ? adDelay : fiftyInterval))
+        if ((Time.time - insertStartT) > (firstAd == 1 ? adDelay : insertInterval))
         {
             if (firstAd == 1)
             {
@@ -102,7 +102,7 @@ public class AdManager : MonoBehaviour
                 PlayerPrefs.SetInt("firstAd", 0);
             }
             UnityConnectSDK.instance.InsertAD(AdID.InsertAD_01);
-            fiftyStartT = Time.time;
+            insertStartT = Time.time;
         }
     }
 
