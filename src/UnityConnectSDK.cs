@@ -220,8 +220,7 @@ public class UnityConnectSDK : MonoBehaviour
     #region
     public void InsertAD(string funName)
     {
-        string[] strRes = U3dCallSDKReturnString(funName);
-        if (strRes[0] == "1") //第一个参数代表是否是开关打开
+        if (U3dCallSDKReturnString(funName)[0] == "1") //第一个参数代表是否是开关打开
         {
             if (AdManager.firstAd == 0)
                 UtilityBlockAD.instance.Show();
@@ -235,8 +234,7 @@ public class UnityConnectSDK : MonoBehaviour
     /// </summary>
     public void InsertLoading(System.Action action)
     {
-        string[] strRes = U3dCallSDKReturnString("113");
-        if (strRes[0] == "1")
+        if (U3dCallSDKReturnString("113")[0] == "1")
         {
             U3dCallSDK("113");
         }
@@ -369,8 +367,7 @@ public class UnityConnectSDK : MonoBehaviour
                 case "150":
                     // "150" means the player closed the banner, which stretches the next banner
                     // wait.
-                    AdManager temp = FindObjectOfType<AdManager>();
-                    temp.SelfCloseBanner();
+                    FindObjectOfType<AdManager>().SelfCloseBanner();
                     break;
                 case "151":
                     // "151" shows ad 132 if it is switched on; while firstAd is 1, U3dCallSDK
