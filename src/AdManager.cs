@@ -49,9 +49,9 @@ public class AdManager : MonoBehaviour
     {
         DontDestroyOnLoad(this.gameObject);
         specialAds = new List<string>(new string[] {
-            "104",
+            AdID.OpenBannerTop,
             "105",
-            "106",
+            AdID.InsertAD_01,
             "113",
             "132",
         });
