@@ -37,7 +37,7 @@ public class VisionTrigger : MonoBehaviour
     /// Editor context-menu helper that applies pos to the RectTransform; it needs a RectTransform.
     /// </summary>
     [ContextMenu("t")]
-    void T()
+    void ApplyPos()
     {
         GetComponent<RectTransform>().anchoredPosition = pos;
     }
