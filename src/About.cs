@@ -44,9 +44,9 @@ public class About : MonoBehaviour
     {
         // No separator is added here, so the path is expected to end with "/", e.g. ".../raw/" +
         // "cchl" gives ".../raw/cchl".
-        string type = path + companyName;
-        StartCoroutine(GetText(type, "yhxy"));
-        StartCoroutine(GetText(type, "yszc"));
+        string folder = path + companyName;
+        StartCoroutine(GetText(folder, "yhxy"));
+        StartCoroutine(GetText(folder, "yszc"));
     }
 
     /// <summary>
